@@ -1,0 +1,28 @@
+namespace ChartboostSDK {
+	/// <summary>
+	/// Reasons a Chartboost click could not be completed. Values are explicit so they stay fixed.
+	/// </summary>
+	public enum CBClickError {
+		UriInvalid = 0,
+		UriUnrecognized = 1,
+		AgeGateFailure = 2,
+		Internal = 3
+	}
+
+	/// <summary>
+	/// Level kinds, numbered from 1 rather than 0.
+	/// </summary>
+	public enum CBLevelType {
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3 ,
+		OTHER_SEQUENTIAL = 4, 
+		OTHER_NONSEQUENTIAL = 5
+	}
+
+	public enum CBStatusBarBehavior {
+		Ignore = 0,
+		RespectButtons = 1,
+		Respect = 2
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Orientation modes for a rendered billboard clip.
+/// </summary>
+public enum RenderBillBoardType
+{
+    Normal,
+    Horizontal,
+    Vertical,
+}
