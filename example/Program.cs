@@ -11,7 +11,7 @@ public static class Program
 	public const float Step = 0.02f;
 
 	const SendMessageOptions Quiet = SendMessageOptions.DontRequireReceiver;
-	static string shownScene;
+	static int shownLoads;
 
 	public static void Main ()
 	{
@@ -62,7 +62,7 @@ public static class Program
 					break;
 				case "mouse":
 					Mouse (w[1], Find (w[2]), w.Length > 4 ? Number (w[3]) : 0f, w.Length > 4 ? Number (w[4]) : 0f);
-					return;
+					break;
 				case "axis":
 					Input.axes[string.Join (" ", w.Skip (1).SkipLast (1))] = Number (w[^1]);
 					break;
@@ -81,10 +81,14 @@ public static class Program
 		}
 	}
 
+	/// <summary>Runs frames; a scene that has just been loaded gets one more, so that its scripts have started.</summary>
 	static void Frames (int count)
 	{
 		for (int i = 0; i < count; i++) Engine.Frame (Step);
-		if (Engine.scene != shownScene) Console.WriteLine ("Scene: " + (shownScene = Engine.scene));
+		if (Engine.loads == shownLoads) return;
+		shownLoads = Engine.loads;
+		Console.WriteLine ("Scene: " + Engine.scene);
+		Engine.Frame (Step);
 	}
 
 	static float Number (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
@@ -115,8 +119,6 @@ public static class Program
 		Input.axes["Mouse X"] = dx;
 		Input.axes["Mouse Y"] = dy;
 		g.SendMessage (message, null, Quiet);
-		Frames (1);
-		Input.axes["Mouse X"] = Input.axes["Mouse Y"] = 0f;
 	}
 
 	/// <summary>Prints the active objects, beneath one or all, with what a player sees of each, then the GUI labels.</summary>
@@ -136,7 +138,8 @@ public static class Program
 		if (g.GetComponent<Image> () is Image i) s += " fill " + i.fillAmount.ToString (CultureInfo.InvariantCulture);
 		if (g.GetComponent<Button> () is Button b) s += b.interactable ? " [button]" : " [button, not interactable]";
 		if (g.GetComponent<Canvas> () is Canvas c) s += c.enabled ? " [canvas]" : " [canvas off]";
-		if (g.GetComponent<Collider> () is Collider k) s += (k.enabled ? " [collider]" : " [collider off]") + " at " + g.transform.position;
+		if (g.GetComponent<Collider> () is Collider k) s += (k.enabled ? " [collider]" : " [collider off]") + " at " + g.transform.position
+			+ (g.transform.forward.z < 0.9999f ? " facing " + g.transform.forward : "");
 		if (g.GetComponent<Camera> () is Camera cam) s += " fov " + cam.fieldOfView.ToString (CultureInfo.InvariantCulture);
 		if (g.GetComponent<Animator> () is Animator a && a.trigger != null) s += " trigger " + a.trigger;
 		if (g.GetComponent<AudioSource> () is AudioSource au && au.isPlaying) s += " playing, volume " + au.volume.ToString (CultureInfo.InvariantCulture);

@@ -464,6 +464,7 @@ public class GameManager : MonoBehaviour
 		if(LevelSelection.lvl >= PlayerPrefs.GetInt("levelunlock")){
 			LevelSelection.lvl = LevelSelection.lvl - 1;
 			temp = LevelSelection.lvl;
+			PlayerPrefs.SetInt("temp",temp);
 		}
 		else
 		{

@@ -100,11 +100,10 @@ namespace UnityEngine
 
 	public enum KeyCode { E = 101, Q = 113 }
 
-	/// <summary>Axes and released keys, set by the start for what the player does.</summary>
+	/// <summary>Axes moved and keys released in this frame, set by the start for what the player does; cleared at the frame's end.</summary>
 	public static class Input
 	{
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float> ();
-		/// <summary>Keys released this frame; cleared at the frame's end.</summary>
 		public static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode> ();
 
 		public static float GetAxis (string axisName) { return axes.TryGetValue (axisName, out float v) ? v : 0f; }

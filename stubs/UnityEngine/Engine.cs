@@ -17,8 +17,9 @@ namespace UnityEngine
 		/// <summary>Seconds that an asynchronous scene load takes, in real time.</summary>
 		public const float AsyncLoadSeconds = 0.6f;
 
-		/// <summary>The scene that was loaded last.</summary>
+		/// <summary>The scene that was loaded last, and how many loads there have been.</summary>
 		public static string scene { get; private set; }
+		public static int loads { get; private set; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> ();
@@ -82,6 +83,7 @@ namespace UnityEngine
 			scenes[name] ();
 			loading = false;
 			scene = name;
+			loads++;
 			foreach (GameObject g in objects.ToArray ()) if (g.transform.parent == null) Wake (g);
 			if (nextOp != null) nextOp.isDone = true;
 			nextOp = null;
@@ -113,6 +115,7 @@ namespace UnityEngine
 				}
 			Prune ();
 			Input.keysUp.Clear ();
+			Input.axes.Clear ();
 			if (nextScene != null && loadAt <= real + 1e-6) Load (nextScene);
 		}
 
