@@ -30,7 +30,7 @@ public class MenuTests : Play
 		Do ("press MainMenu editname");
 		Assert.Equal ("bob", Get<InputField> ("EditNameInput").text);
 		Assert.False (Shown ("PlayBtn"));
-		Do ("type EditNameInput longname", "press MainMenu editnameconfirm");
+		Do ("type EditNameInput abcdefg", "press MainMenu editnameconfirm");
 		Assert.True (Shown ("EditNamePanel"));
 		Do ("press MainMenu editnamecancel");
 		Assert.False (Shown ("EditNamePanel"));

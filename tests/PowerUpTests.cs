@@ -49,6 +49,8 @@ public class PowerUpTests : Play
 		Assert.Equal (1, Icons ("HUD", "Speed"));
 		Do ("wait 5");
 		Assert.False (Car ("Player0").useNOS);
+		Do ("press Player0 fbutton", "press Player0 fbuttonup");
+		Assert.Equal (1, Icons ("HUD", "Speed"));
 		Do ("wait 1", "press Player0 fbutton", "press Player0 fbuttonup");
 		Assert.Equal (0, Icons ("HUD", "Speed"));
 		Assert.False (Shown ("NitroBtn"));
