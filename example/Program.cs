@@ -33,7 +33,7 @@ public static class Program
 	public static void Command (string line)
 	{
 		string[] w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0 || w[0].StartsWith ("#")) return;
+		if (w.Length == 0) return;
 		try
 		{
 			switch (w[0])
