@@ -56,7 +56,7 @@ namespace UnityEngine
 			loading = true;
 			GameObject g = build ();
 			loading = was;
-			Kill (g, false);
+			Unlist (g, false);
 			if (resource != null) prefabs[resource] = g;
 			return g;
 		}
@@ -77,7 +77,7 @@ namespace UnityEngine
 		public static void Load (string name)
 		{
 			nextScene = null;
-			foreach (GameObject g in objects.ToArray ()) if (g.transform.parent == null && !g.kept) Kill (g);
+			foreach (GameObject g in objects.ToArray ()) if (g.transform.parent == null && !g.kept) Unlist (g);
 			Prune ();
 			loading = true;
 			scenes[name] ();
@@ -111,7 +111,7 @@ namespace UnityEngine
 				{
 					doomed.Remove (d);
 					d.g.transform.parent = null;
-					Kill (d.g);
+					Unlist (d.g);
 				}
 			Prune ();
 			Input.keysUp.Clear ();
@@ -161,11 +161,12 @@ namespace UnityEngine
 
 		internal static void Doom (GameObject g, float seconds) { doomed.Add ((g, now + seconds)); }
 
-		static void Kill (GameObject g, bool destroy = true)
+		/// <summary>Takes the object and its children out of the scene, destroyed unless it becomes an asset.</summary>
+		static void Unlist (GameObject g, bool destroy = true)
 		{
 			g.destroyed = destroy;
 			objects.Remove (g);
-			foreach (Transform t in g.transform.children) Kill (t.gameObject, destroy);
+			foreach (Transform t in g.transform.children) Unlist (t.gameObject, destroy);
 		}
 
 		/// <summary>Stops the coroutines of scripts whose object was deactivated or destroyed.</summary>

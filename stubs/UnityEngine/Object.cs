@@ -14,9 +14,8 @@ namespace UnityEngine
 
 		public static T Instantiate<T> (T original) where T : Object
 		{
-			GameObject copy = (original as GameObject).Copy (null);
-			Engine.Wake (copy);
-			return copy as T;
+			Transform t = (original as GameObject).transform;
+			return Instantiate (original, t.position, t.rotation);
 		}
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
