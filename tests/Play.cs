@@ -38,6 +38,8 @@ public abstract class Play
 
 	protected static string Text (string name) { return Get<Text> (name).text; }
 
+	protected static RCC_CarControllerV3 Car (string name) { return Get<RCC_CarControllerV3> (name); }
+
 	/// <summary>From the main menu through car and level selection to the race of a level, the countdown not yet started.</summary>
 	protected static void Race (int level, int car = 0)
 	{

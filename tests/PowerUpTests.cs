@@ -15,8 +15,6 @@ public class PowerUpTests : Play
 
 	static int Icons (string slots, string kind) { return Enumerable.Range (1, 3).Count (i => Shown (slots + "/Slot" + i + "/" + kind)); }
 
-	static RCC_CarControllerV3 Car (string name) { return Get<RCC_CarControllerV3> (name); }
-
 	[Fact]
 	public void PickupsFillThreeSlotsInOrderAndNoMore ()
 	{

@@ -6,8 +6,6 @@ public class RaceTests : Play
 {
 	static readonly string[] Racers = { "Player0", "Enemy1", "Enemy2", "Enemy3", "Enemy4", "Enemy5" };
 
-	static RCC_CarControllerV3 Car (string name) { return Get<RCC_CarControllerV3> (name); }
-
 	[Fact]
 	public void RaceStartsWithTheChosenCarAfterOkAndTheCountdown ()
 	{
