@@ -139,7 +139,7 @@ namespace UnityEngine
 	/// <summary>Kept in a file of tab-separated lines: kind (i or s), key, value.</summary>
 	public static class PlayerPrefs
 	{
-		static string file = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "RacingGame", "playerprefs.txt");
+		static string file = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "RacingGame", "playerprefs.txt");
 		static Dictionary<string, object> store;
 
 		/// <summary>The file the store is read from and saved to; setting it reads the store anew.</summary>
