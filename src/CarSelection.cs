@@ -103,7 +103,7 @@ public class CarSelection : MonoBehaviour
 		public void next()
 		{
 			Stats.flag = true;
-			car_arr [index].gameObject.transform.rotation = y;
+			car_arr [index].gameObject.transform.localRotation = y;
 			btn_click.Play ();
 			Status_Img.gameObject.SetActive (false);
 			car_arr [index].SetActive (false);

@@ -36,6 +36,7 @@ using UnityEngine;
         int PowerUpCount = 0;
         public GameObject shield;
         int speedUpCount = 0;
+        bool boosting = false;
 
         bool flag2 = true;
         public float range = 100f;
@@ -77,8 +78,9 @@ using UnityEngine;
         // Update is called once per frame
         void Update()
         {
-            // flag is raised by nosactive three seconds after a speed pickup, and by speed one
-            // second after a boost ends. Clearing it first allows only one boost per raise.
+            // flag is raised by nosactive three seconds after a speed pickup unless a boost is
+            // running, and by speed one second after a boost ends. Clearing it first allows only
+            // one boost per raise, so boosts never overlap.
             if (flag && speedUpCount > 0)
             {
                 flag = false;
@@ -180,7 +182,7 @@ using UnityEngine;
                 PowerUpCount--;
             }
             // Zeroing firecount stops Update from shooting. After three seconds, nextfire restores
-            // it from temp, but only if shots remain.
+            // it from temp, but only if shots remain; a fire pickup meanwhile adds to temp.
             temp = firecount;
             firecount = 0;
             StartCoroutine("nextfire");
@@ -342,7 +344,7 @@ using UnityEngine;
                     }
                 }
                 PowerUpCount++;
-                firecount++;
+                if (firecount == 0 && fires > 0) temp++; else firecount++;
                 fires = fires + 3;
                 col.gameObject.SetActive(false);
             }
@@ -376,6 +378,7 @@ using UnityEngine;
         /// </summary>
         IEnumerator speed()
         {
+            boosting = true;
 
             for (int i = 0; i < 3; i++)
             {
@@ -393,12 +396,13 @@ using UnityEngine;
             yield return new WaitForSeconds(5f);            
             gameObject.GetComponent<RCC_CarControllerV3>().useNOS = false;
             yield return new WaitForSeconds(1f);
+            boosting = false;
             flag = true;
         }
         IEnumerator nosactive()
         {
             yield return new WaitForSeconds(3f);
-            flag = true;
+            if (!boosting) flag = true;
         }
         IEnumerator waitforballshoot()
         {

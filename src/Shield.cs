@@ -5,6 +5,7 @@ using UnityEngine;
 
 public class Shield : MonoBehaviour
 {
+    bool timing = false;
 
     void Awake()
     {
@@ -16,15 +17,17 @@ public class Shield : MonoBehaviour
 	}
 	void Update () {
 
-        // Either holder's flag starts a ten-second timer. Clearing the flag means one timer per
-        // activation.
-        if (powerUps.flag4)
+        // Either holder's flag starts a ten-second timer on a shield that has none running, the
+        // one just turned on. Clearing the flag means one timer per activation.
+        if (powerUps.flag4 && !timing)
         {
+            timing = true;
             StartCoroutine("wait");
             powerUps.flag4 = false;
         }
-        if (PowerUpsEnemy.flag4)
+        if (PowerUpsEnemy.flag4 && !timing)
         {            
+            timing = true;
             StartCoroutine("wait");
             PowerUpsEnemy.flag4 = false;
         }
@@ -33,6 +36,7 @@ public class Shield : MonoBehaviour
     {
 
         yield return new WaitForSeconds(10f);
+        timing = false;
         gameObject.SetActive(false);
     }
 }

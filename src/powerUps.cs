@@ -53,6 +53,8 @@ public class powerUps : MonoBehaviour {
 	
 	public void fbutton()
 	{
+		// flag is false during a boost and its cooldown, so a press then uses nothing.
+		if(!flag) return;
 		// Boost values are put back to fixed defaults after 10 seconds in nos().
 		cars[CarSelection.index].GetComponent<RCC_CarControllerV3>().NoS = 100;
 		cars[CarSelection.index].GetComponent<RCC_CarControllerV3>()._gasInput = 8;

@@ -49,6 +49,7 @@ public class PowerUpTests : Play
 		Assert.False (Car ("Player0").useNOS);
 		Do ("press Player0 fbutton", "press Player0 fbuttonup");
 		Assert.Equal (1, Icons ("HUD", "Speed"));
+		Assert.False (Car ("Player0").useNOS);
 		Do ("wait 1", "press Player0 fbutton", "press Player0 fbuttonup");
 		Assert.Equal (0, Icons ("HUD", "Speed"));
 		Assert.False (Shown ("NitroBtn"));
@@ -126,6 +127,8 @@ public class PowerUpTests : Play
 		Do ("wait 5");
 		Assert.Equal (3000f, Car ("Enemy2").engineTorque);
 		Assert.False (Car ("Enemy2").useNOS);
+		Do ("touch Enemy2 Speedup2", "wait 2", "touch Enemy2 Speedup3", "wait 20");
+		Assert.Equal (3000f, Car ("Enemy2").engineTorque);
 	}
 
 	[Fact]
@@ -149,13 +152,15 @@ public class PowerUpTests : Play
 	{
 		Do ("touch Enemy3 Fire1", "wait 0.5");
 		Assert.Equal (0, Count ("Fire(Clone)"));
-		Do ("move Enemy4 6 0 50", "touch Enemy4 Fire2", "move Player0 3 0 60");
+		Do ("move Enemy4 6 0 50", "touch Enemy4 Fire2", "move Player0 3 0 60", "touch Enemy3 Fire3");
 		Assert.Equal (1, Count ("Fire(Clone)"));
 		Assert.Equal (200f, GameObject.Find ("Fire(Clone)").GetComponent<Rigidbody> ().velocity.z, 0);
 		Do ("wait 2.9");
 		Assert.Equal (0, Count ("Fire(Clone)"));
 		Do ("wait 0.2");
 		Assert.Equal (1, Count ("Fire(Clone)"));
+		Do ("wait 13");
+		Assert.Equal (0, Icons ("Enemy3/Canvas", "Fire"));
 	}
 
 	[Fact]
@@ -163,9 +168,11 @@ public class PowerUpTests : Play
 	{
 		Do ("touch Player0 Fire1", "press Player0 wbutton", "touch Fire(Clone) Enemy1");
 		Assert.False (Shown ("Enemy1/Shield"));
-		Do ("touch Enemy1 ShieldPickup1", "touch Fire(Clone) Enemy1");
+		Do ("touch Player0 ShieldPickup2", "press Player0 sbutton", "touch Enemy1 ShieldPickup1", "touch Fire(Clone) Enemy1");
 		Assert.True (Shown ("Enemy1/Shield"));
 		Assert.Equal (0, Icons ("Enemy1/Canvas", "Shield"));
+		Do ("wait 10.1");
+		Assert.False (Shown ("Enemy1/Shield") || Shown ("Player0/Shield"));
 	}
 
 	[Fact]
