@@ -195,7 +195,7 @@ public class powerUps : MonoBehaviour {
 	}
 	private void fire()
 	{
-		GameObject fire = Instantiate(fireprefab) as GameObject;
+		GameObject fire = Instantiate(fireprefab);
 		fire.transform.position = transform.position +ballposition.transform.forward * 5.0f;
 		fire.transform.rotation =ballposition.transform.rotation;
 		
@@ -288,7 +288,7 @@ public class powerUps : MonoBehaviour {
 				enemyfollow.target = objects[0].transform;
 			}
 		}
-		GameObject go = Instantiate(prefab) as GameObject;
+		GameObject go = Instantiate(prefab);
 		// Spawns 10 units ahead so the bomb does not hit the shooter.
 		go.transform.position = transform.position + ballposition.transform.forward * 10.0f;
 		}
@@ -322,7 +322,7 @@ public class powerUps : MonoBehaviour {
 				enemyfollow.target = objects[0].transform;
 			}
 		}
-		GameObject go = Instantiate(prefab) as GameObject;
+		GameObject go = Instantiate(prefab);
 		// A negative offset spawns the bomb 8 units behind the car.
 		go.transform.position = transform.position + ballposition.transform.forward * -8.0f;
 		}
