@@ -13,7 +13,7 @@ using UnityEngine;
         /// <summary>
         /// Number of bombs held.
         /// </summary>
-        int count = 0;
+        int bombcount = 0;
         public GameObject ballposition;
         GameObject prefab;
         /// <summary>
@@ -57,16 +57,16 @@ using UnityEngine;
         /// <summary>
         /// 1 while no bomb coroutine is running, so only one runs at a time.
         /// </summary>
-        int ii = 1;
+        int bombready = 1;
 
-        int temp;
+        int pausedfirecount;
         // Use this for initialization
         void Start()
         {
         firecount = 0;
         shieldcount = 0;
         PowerUpCount = 0;
-        count = 0;
+        bombcount = 0;
         fires = 0;
         speedUpCount = 0;
         newpowerup = 0;
@@ -89,12 +89,12 @@ using UnityEngine;
                 StartCoroutine("waitfornos");
             }
 
-            if (count > 0 && flag1)
+            if (bombcount > 0 && flag1)
             {
                 flag1 = false;
-                if (ii == 1)
+                if (bombready == 1)
                 {
-                    ii = 0;
+                    bombready = 0;
                     StartCoroutine(waitforballshoot());
                 }
             }
@@ -102,11 +102,11 @@ using UnityEngine;
             // within range.
             if (firecount > 0)
             {
-                RaycastHit InfoSphere;
+                RaycastHit hit;
 
-                if (Physics.Raycast(ballposition.transform.position, ballposition.transform.forward, out InfoSphere, range))
+                if (Physics.Raycast(ballposition.transform.position, ballposition.transform.forward, out hit, range))
                 {
-                    if (InfoSphere.transform.tag == "Player" || InfoSphere.transform.tag == "enemy")
+                    if (hit.transform.tag == "Player" || hit.transform.tag == "enemy")
                     {
                         fire();
                     }
@@ -120,22 +120,22 @@ using UnityEngine;
         /// </summary>
         void fire()
         {
-            GameObject fires = Instantiate(fireprefab);
+            GameObject shot = Instantiate(fireprefab);
             // The shot spawns five units ahead, moves at 200 and is removed after one second.
-            fires.transform.position = transform.position + (ballposition.transform.forward * 5f);
-            fires.transform.rotation = ballposition.transform.rotation;
+            shot.transform.position = transform.position + (ballposition.transform.forward * 5f);
+            shot.transform.rotation = ballposition.transform.rotation;
 
-            Rigidbody rb = fires.GetComponent<Rigidbody>();
+            Rigidbody rb = shot.GetComponent<Rigidbody>();
             rb.velocity = ballposition.transform.forward * 200f;
 
-            Destroy(fires, 1f);
+            Destroy(shot, 1f);
 
-            this.fires--;
+            fires--;
            
             // A fire slot is freed once the shots fall to the share of the remaining pickups. With
             // two pickups, fires goes 6, 5, 4, 3; at 3 one slot clears, leaving one pickup with
             // three shots.
-            if (firecount == 1 && this.fires == 0)
+            if (firecount == 1 && fires == 0)
             {                
                 for (int i =0;i<3;i++)
                 {
@@ -150,7 +150,7 @@ using UnityEngine;
                 firecount--;
                 PowerUpCount--;
             }
-            else if (firecount == 2 && this.fires == 3)
+            else if (firecount == 2 && fires == 3)
             {                
                 for (int i = 0; i < 3; i++)
                 {
@@ -165,7 +165,7 @@ using UnityEngine;
                 firecount--;
                 PowerUpCount--;
             }
-            else if (firecount == 3 && this.fires == 6)
+            else if (firecount == 3 && fires == 6)
             {               
                 for (int i = 0; i < 3; i++)
                 {
@@ -182,8 +182,8 @@ using UnityEngine;
                 PowerUpCount--;
             }
             // Zeroing firecount stops Update from shooting. After three seconds, nextfire restores
-            // it from temp, but only if shots remain; a fire pickup meanwhile adds to temp.
-            temp = firecount;
+            // it from pausedfirecount, but only if shots remain; a fire pickup meanwhile adds to it.
+            pausedfirecount = firecount;
             firecount = 0;
             StartCoroutine("nextfire");
         }
@@ -193,7 +193,7 @@ using UnityEngine;
             yield return new WaitForSeconds(3f);
             if (fires > 0)
             {
-                firecount = temp;
+                firecount = pausedfirecount;
             }
         }
 
@@ -201,7 +201,7 @@ using UnityEngine;
 
         void ballshoot()
         {
-            if (count > 0)
+            if (bombcount > 0)
             {
                 
                 for (int i = 0; i < 3; i++)
@@ -213,8 +213,8 @@ using UnityEngine;
                         break;
                     }
                 }
-                newpowerup = count;
-                count--;
+                newpowerup = bombcount;
+                bombcount--;
                 PowerUpCount--;
                 prefab = Resources.Load("ballshootforEnemy") as GameObject;
                 GameObject ball = Instantiate(prefab);
@@ -223,7 +223,7 @@ using UnityEngine;
         }
         void ballshootrev()
         {
-            if (count > 0)
+            if (bombcount > 0)
             {               
                 for (int i = 0; i < 3; i++)
                 {
@@ -234,8 +234,8 @@ using UnityEngine;
                         break;
                     }
                 }               
-                newpowerup = count;
-                count--;
+                newpowerup = bombcount;
+                bombcount--;
                 PowerUpCount--;
                 prefab = Resources.Load("ballshootforEnemy") as GameObject;
                 GameObject ball = Instantiate(prefab);
@@ -318,7 +318,7 @@ using UnityEngine;
                     }
                 }
                 PowerUpCount++;
-                count++;
+                bombcount++;
                 // Lets Update start the bomb coroutine.
                 flag1 = true;
                 col.gameObject.SetActive(false);
@@ -344,7 +344,7 @@ using UnityEngine;
                     }
                 }
                 PowerUpCount++;
-                if (firecount == 0 && fires > 0) temp++; else firecount++;
+                if (firecount == 0 && fires > 0) pausedfirecount++; else firecount++;
                 fires = fires + 3;
                 col.gameObject.SetActive(false);
             }
@@ -425,7 +425,7 @@ using UnityEngine;
             // With the first wait, bombs are dropped at most about every 9.5 seconds.
             yield return new WaitForSeconds(6f);
             flag1 = true;
-            ii = 1;
+            bombready = 1;
         }
         
         /// <summary>
@@ -437,7 +437,7 @@ using UnityEngine;
             float sp = GetComponent<RCC_CarControllerV3>().speed;
             float rpm = GetComponent<RCC_CarControllerV3>().maxEngineRPM;
             float tor = GetComponent<RCC_CarControllerV3>().engineTorque;
-            float sterangle = GetComponent<RCC_CarControllerV3>().steerAngle;
+            float steerangle = GetComponent<RCC_CarControllerV3>().steerAngle;
             GetComponent<RCC_CarControllerV3>().speed = 450f;
             GetComponent<RCC_CarControllerV3>().steerAngle = 100;
             GetComponent<RCC_CarControllerV3>().maxEngineRPM = 45000f;
@@ -446,6 +446,6 @@ using UnityEngine;
             GetComponent<RCC_CarControllerV3>().speed = sp;
             GetComponent<RCC_CarControllerV3>().maxEngineRPM = rpm;
             GetComponent<RCC_CarControllerV3>().engineTorque = tor;
-            GetComponent<RCC_CarControllerV3>().steerAngle = sterangle;
+            GetComponent<RCC_CarControllerV3>().steerAngle = steerangle;
         }
     }

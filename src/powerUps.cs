@@ -11,7 +11,7 @@ public class powerUps : MonoBehaviour {
 	
 	public GameObject player,shield;
 	public GameObject ballposition;
-	private static int count=0;
+	private static int bombcount=0;
 	private GameObject prefab;
 	public static bool flag4;
 	private static int firecount=0;
@@ -42,7 +42,7 @@ public class powerUps : MonoBehaviour {
 		firecount=0;
 		shieldcount=0;
 		PowerUpCount=0;
-		count=0;
+		bombcount=0;
 		fires=0;
 		speedUpCount=0;
 		newpowerup=0;
@@ -94,7 +94,7 @@ public class powerUps : MonoBehaviour {
 	}
 	public void qbuttonup()
 	{
-		if (count==0){
+		if (bombcount==0){
 			powerup_btns[0].SetActive(false);
 		}
 		flag1=true;
@@ -106,7 +106,7 @@ public class powerUps : MonoBehaviour {
 	}
 	public void ebuttonup()
 	{
-		if (count==0){
+		if (bombcount==0){
 			powerup_btns[0].SetActive(false);
 		}
 		flag2=true;
@@ -259,7 +259,7 @@ public class powerUps : MonoBehaviour {
 	
 	void ballshoot()
 	{
-		if(count>0)
+		if(bombcount>0)
 		{
 		for(int i=0;i<3;i++)
 			{
@@ -270,8 +270,8 @@ public class powerUps : MonoBehaviour {
 					break;
 				}
 			}
-		newpowerup=count;
-		count--;
+		newpowerup=bombcount;
+		bombcount--;
 		PowerUpCount--;
 		prefab = Resources.Load("ballshoot") as GameObject;
 		// The bomb homes on the car in position 1; if no car has pos 1, it falls back to
@@ -295,7 +295,7 @@ public class powerUps : MonoBehaviour {
 	}
 	void ballshootrev()
 	{
-		if(count>0)
+		if(bombcount>0)
 		{
 		for(int i=0;i<3;i++)
 			{
@@ -306,8 +306,8 @@ public class powerUps : MonoBehaviour {
 					break;
 				}
 			}
-		newpowerup=count;
-		count--;
+		newpowerup=bombcount;
+		bombcount--;
 		PowerUpCount--;
 		prefab = Resources.Load("ballshoot") as GameObject;
 		for (int i = 0; i < objects.Length; i++)
@@ -377,7 +377,7 @@ public class powerUps : MonoBehaviour {
 				}
 			}
 			PowerUpCount++;
-			count++;
+			bombcount++;
 			flag1=true;
 			col.gameObject.SetActive(false);
 		}
