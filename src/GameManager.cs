@@ -52,7 +52,7 @@ public class GameManager : MonoBehaviour
 	public GameObject Loading;
 	void Start ()
 		{
-		string[] array = {"ali","ahad", "faraz", "amir", "asad", "ahmed", "umer", "saad", "umair", "tahir",
+		string[] names = {"ali","ahad", "faraz", "amir", "asad", "ahmed", "umer", "saad", "umair", "tahir",
 			"hamza", "junad", "awais", "osama", "adeel", "mazhar", "adnan", "zubair", "jawad", "hammad", 
 			"tayyab"
 		};
@@ -62,13 +62,13 @@ public class GameManager : MonoBehaviour
 		{
 			do 
 			{
-				// The upper bound is exclusive, giving 0 to 20, one for each of the 21 names.
-				a = Random.Range (0, 21);
+				// The upper bound is exclusive, so every name can be drawn.
+				a = Random.Range (0, names.Length);
 			} 
 			while (match(a) == 0);
 			{
 				temp_arr [i] = a;
-				enemycars[i].gameObject.GetComponent<VehicleManager>().nametxt.text = array[a];
+				enemycars[i].gameObject.GetComponent<VehicleManager>().nametxt.text = names[a];
 			}
 		}
 
