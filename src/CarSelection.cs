@@ -31,7 +31,7 @@ public class CarSelection : MonoBehaviour
 		/// </summary>
 		public static int index = 0;
 
-		private Quaternion y;
+		private Quaternion start_rotation;
 
 		private CameraAnim Anim;
 
@@ -71,7 +71,7 @@ public class CarSelection : MonoBehaviour
 		{
 			// Captures the starting rotation of car 0 before index is reset below, so every car
 			// can be turned back to this pose when leaving it.
-			y = car_arr [index].gameObject.transform.localRotation;
+			start_rotation = car_arr [index].gameObject.transform.localRotation;
 
 			if (GameObject.FindGameObjectWithTag ("bgm")) 
 			{
@@ -103,7 +103,7 @@ public class CarSelection : MonoBehaviour
 		public void next()
 		{
 			Stats.flag = true;
-			car_arr [index].gameObject.transform.localRotation = y;
+			car_arr [index].gameObject.transform.localRotation = start_rotation;
 			btn_click.Play ();
 			Status_Img.gameObject.SetActive (false);
 			car_arr [index].SetActive (false);
@@ -121,7 +121,7 @@ public class CarSelection : MonoBehaviour
 		public void previous()
 		{
 			Stats.flag = true;
-			car_arr [index].gameObject.transform.localRotation = y;
+			car_arr [index].gameObject.transform.localRotation = start_rotation;
 
 			btn_click.Play ();
 			Status_Img.gameObject.SetActive (false);
@@ -154,12 +154,12 @@ public class CarSelection : MonoBehaviour
 			{				
 				Status_Img.gameObject.SetActive (true);
 				Status_txt.text = "Buy Successfull";
-				car_arr [index].gameObject.transform.localRotation = y;
+				car_arr [index].gameObject.transform.localRotation = start_rotation;
 				// Cleared before the camera animation coroutine runs; next and previous set it
 				// back to true.
 				Stats.flag = false;
 				// Started by name with 1 second as the wait argument.
-				StartCoroutine ("coroutineTest", 1f);
+				StartCoroutine ("buyanim", 1f);
 				int temp = PlayerPrefs.GetInt ("Scores") - (car_arr [index].GetComponent<Stats> ().price);
 				PlayerPrefs.SetInt ("Scores", temp);
 				score_txt.text = PlayerPrefs.GetInt ("Scores").ToString ();			
@@ -185,7 +185,7 @@ public class CarSelection : MonoBehaviour
 			Status_Img.gameObject.SetActive (false);	
 		}
 
-		IEnumerator coroutineTest(float waittime)
+		IEnumerator buyanim(float waittime)
 		{		
 		yield return new WaitForSeconds(waittime);
 		Status_Img.gameObject.SetActive(false);

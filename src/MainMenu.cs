@@ -47,9 +47,9 @@ public class MainMenu : MonoBehaviour {
 		if(PlayerPrefs.HasKey ("playername")) {nametxt.text = PlayerPrefs.GetString ("playername");}
 		
 		if(PlayerPrefs.GetInt("sound")==0){
-			GameObject b = GameObject.FindGameObjectWithTag("bgm");
+			GameObject sound = GameObject.FindGameObjectWithTag("bgm");
 			// Music is played only when an object tagged "bgm" exists in the scene.
-			if (GameObject.FindGameObjectWithTag("bgm")) {b.gameObject.GetComponent<AudioSource>().Play();}
+			if (GameObject.FindGameObjectWithTag("bgm")) {sound.gameObject.GetComponent<AudioSource>().Play();}
 			// The button for the current state is disabled, so it can't be pressed again.
 			Onbtn.gameObject.GetComponent<Button>().interactable=false;
 			offbtn.gameObject.GetComponent<Button>().interactable=true;
@@ -126,9 +126,9 @@ public class MainMenu : MonoBehaviour {
 	public void On()
 	{
 		btn_sound.Play();
-		GameObject b = GameObject.FindGameObjectWithTag("bgm");
+		GameObject sound = GameObject.FindGameObjectWithTag("bgm");
 		// Unlike Start, these toggles expect an object tagged "bgm" to exist.
-		b.gameObject.GetComponent<AudioSource>().Play();
+		sound.gameObject.GetComponent<AudioSource>().Play();
 		Onbtn.gameObject.GetComponent<Button>().interactable=false;
 		offbtn.gameObject.GetComponent<Button>().interactable=true;
 		// The sound choice is not saved to disk here; PlayerPrefs writes it later.
@@ -139,8 +139,8 @@ public class MainMenu : MonoBehaviour {
 		btn_sound.Play();
 		Onbtn.gameObject.GetComponent<Button>().interactable=true;
 		offbtn.gameObject.GetComponent<Button>().interactable=false;
-		GameObject b = GameObject.FindGameObjectWithTag("bgm");
-		b.gameObject.GetComponent<AudioSource>().Stop();
+		GameObject sound = GameObject.FindGameObjectWithTag("bgm");
+		sound.gameObject.GetComponent<AudioSource>().Stop();
 		PlayerPrefs.SetInt ("sound", 1);
 	}
 	public void nameok()
