@@ -2,7 +2,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine;
 
 /// <summary>
-/// A craft is locked until its save key "plane" plus id is non-zero. GetInt returns 0 for a missing
+/// A car is locked until its save key "plane" plus id is non-zero. GetInt returns 0 for a missing
 /// key.
 /// </summary>
 public class Stats : MonoBehaviour {
@@ -19,8 +19,8 @@ public class Stats : MonoBehaviour {
 
 
     void Awake () {
-		// Each unlocked craft writes its id to "carno". The value kept is from whichever unlocked
-		// craft wakes last. Ids outside 1 to 4 keep the locked value set in the inspector.
+		// Each unlocked car writes its id to "carno". The value kept is from whichever unlocked
+		// car wakes last. Ids outside 1 to 4 keep the locked value set in the inspector.
 		if(id == 1)
         {
             if(PlayerPrefs.GetInt("plane1") == 0)
