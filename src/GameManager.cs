@@ -231,7 +231,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	void OnTriggerEnter(Collider col)
 		{
-		PositionManager.flag2 = false;
+		PositionManager.ranking = false;
 		if (col.gameObject.tag == "enemy") {
 			box_gameover.gameObject.SetActive (true);
 		} else if (col.gameObject.tag == "Player") {

@@ -12,11 +12,11 @@ public class PositionManager : MonoBehaviour {
 	public GameObject[] playercars;
 	public GameObject[] temp;
 	public Text[] names;
-	public static bool flag2 = true;
-	bool flag1;
+	public static bool ranking = true;
+	bool pending;
 	// Use this for initialization
 	void Start () {
-		flag2 = true;
+		ranking = true;
 		// temp refers to the same array as cars, so this assignment also replaces cars[0] with the
 		// selected player car.
 		temp = cars;
@@ -34,28 +34,28 @@ public class PositionManager : MonoBehaviour {
 				if (temp[j].GetComponent<VehicleManager>().currentCp > temp[i].GetComponent<VehicleManager>().currentCp) 
 				{
 					min = j;
-					GameObject tempp = temp[min];
+					GameObject swap = temp[min];
 					temp[min] = temp[i];
-					temp[i] = tempp;
+					temp[i] = swap;
 				}
 				else if (temp[j].GetComponent<VehicleManager>().currentCp == temp[i].GetComponent<VehicleManager>().currentCp && temp[j].GetComponent<VehicleManager>().distance < temp[i].GetComponent<VehicleManager>().distance)
 				{
 					min = j;
-					GameObject tempp = temp[min];
+					GameObject swap = temp[min];
 					temp[min] = temp[i];
-					temp[i] = tempp;
+					temp[i] = swap;
 				}
 			} 
 		}
 		yield return null;
-		// Clearing flag1 lets FixedUpdate schedule the next ranking, about one second later.
-		flag1 = false;
+		// Clearing pending lets FixedUpdate schedule the next ranking, about one second later.
+		pending = false;
 	}	
 	void FixedUpdate () {
-		if (!flag1){ StartCoroutine(Pos());
-		flag1 = true;}
-		// flag2 is static and reset in Start, so other scripts can stop position updates.
-		if (flag2){
+		if (!pending){ StartCoroutine(Pos());
+		pending = true;}
+		// ranking is static and reset in Start, so other scripts can stop position updates.
+		if (ranking){
 		for (int i = 0; i < 6; i++)
 		{
 			// pos runs from 1 for the leader, and the name list follows the same order.

@@ -20,7 +20,7 @@ using UnityEngine;
         /// Set when this racer's shield turns on. Shield reads and clears it. Because it is static,
         /// all racers share it.
         /// </summary>
-        public static bool flag4 = false;
+        public static bool shieldon = false;
         bool flag = false;
         bool flag1 = false;
         int firecount = 0;
@@ -70,8 +70,8 @@ using UnityEngine;
         fires = 0;
         speedUpCount = 0;
         newpowerup = 0;
-        // flag4 is static, so it keeps its value across scene loads unless it is cleared here.
-        flag4 = false;
+        // shieldon is static, so it keeps its value across scene loads unless it is cleared here.
+        shieldon = false;
             fireprefab = Resources.Load("fire") as GameObject;
         }
 
@@ -262,7 +262,7 @@ using UnityEngine;
                 shieldcount--;
                 PowerUpCount--;
                 // The Shield script turns the shield object off ten seconds later.
-                flag4 = true;
+                shieldon = true;
                 shield.gameObject.SetActive(true);
 
 

@@ -19,17 +19,17 @@ public class Shield : MonoBehaviour
 
         // Either holder's flag starts a ten-second timer on a shield that has none running, the
         // one just turned on. Clearing the flag means one timer per activation.
-        if (powerUps.flag4 && !timing)
+        if (powerUps.shieldon && !timing)
         {
             timing = true;
             StartCoroutine("wait");
-            powerUps.flag4 = false;
+            powerUps.shieldon = false;
         }
-        if (PowerUpsEnemy.flag4 && !timing)
+        if (PowerUpsEnemy.shieldon && !timing)
         {            
             timing = true;
             StartCoroutine("wait");
-            PowerUpsEnemy.flag4 = false;
+            PowerUpsEnemy.shieldon = false;
         }
     }
     IEnumerator wait()

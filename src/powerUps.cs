@@ -13,7 +13,7 @@ public class powerUps : MonoBehaviour {
 	public GameObject ballposition;
 	private static int bombcount=0;
 	private GameObject prefab;
-	public static bool flag4;
+	public static bool shieldon;
 	private static int firecount=0;
 	private static int fires=0;
 	private GameObject fireprefab;
@@ -46,7 +46,7 @@ public class powerUps : MonoBehaviour {
 		fires=0;
 		speedUpCount=0;
 		newpowerup=0;
-		flag4=false;
+		shieldon=false;
 		fireprefab = Resources.Load("fire") as GameObject;
 	}
 	public GameObject[] objects,powerup_btns;
@@ -185,11 +185,11 @@ public class powerUps : MonoBehaviour {
 					break;
 				}
 			}
-			// The shield stays on until other code clears flag4 or turns the shield off.
+			// The shield stays on until other code clears shieldon or turns the shield off.
 			newpowerup=shieldcount;
 			shieldcount--;
 			PowerUpCount--;
-			flag4=true;
+			shieldon=true;
 			shield.gameObject.SetActive(true);
 		}
 	}
