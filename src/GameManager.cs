@@ -37,13 +37,13 @@ public class GameManager : MonoBehaviour
 	public GameObject infobox;
 	public GameObject positions;
 
-	private int a;
-	private int j;
+	private int nameindex;
+	private int unused;
 
 	/// <summary>
 	/// Five slots for the chosen name indexes, so at most five enemy cars can be named.
 	/// </summary>
-	private int[] temp_arr = new int[5];
+	private int[] chosen_arr = new int[5];
 
 	private bool flag;
 
@@ -63,12 +63,12 @@ public class GameManager : MonoBehaviour
 			do 
 			{
 				// The upper bound is exclusive, so every name can be drawn.
-				a = Random.Range (0, names.Length);
+				nameindex = Random.Range (0, names.Length);
 			} 
-			while (match(a) == 0);
+			while (match(nameindex) == 0);
 			{
-				temp_arr [i] = a;
-				enemycars[i].gameObject.GetComponent<VehicleManager>().nametxt.text = names[a];
+				chosen_arr [i] = nameindex;
+				enemycars[i].gameObject.GetComponent<VehicleManager>().nametxt.text = names[nameindex];
 			}
 		}
 
@@ -101,22 +101,22 @@ public class GameManager : MonoBehaviour
 		}
 
 	/// <summary>
-	/// Returns 1 if a is in no slot of temp_arr and 0 if it already is.
+	/// Returns 1 if a is in no slot of chosen_arr and 0 if it already is.
 	/// </summary>
 	int match(int a)
 	{
-		for (int i = 0 ; i < temp_arr.Length ; i++ )
+		for (int i = 0 ; i < chosen_arr.Length ; i++ )
 		{
-			if (temp_arr [i] == a) {
-				j = 0;
+			if (chosen_arr [i] == a) {
+				unused = 0;
 				break;
 			}
-			else if(i == temp_arr.Length-1)
+			else if(i == chosen_arr.Length-1)
 			{
-				j = 1;
+				unused = 1;
 			}
 		}
-		return j ;
+		return unused ;
 	}
 
 	public void Ok(){
